@@ -208,9 +208,9 @@ public class Block : MonoBehaviour {
 		}
 	}
 	public void manageFX(){
-		// A single child means the particle object from GenBoard is attached, so its colours and
-		// references can be set.
-		if (transform.childCount == 1) {
+		// A child means the particle object from GenBoard is attached (the monster's block also holds
+		// its hit area), so its colours and references can be set.
+		if (transform.childCount >= 1) {
 			assignPartColors();
 			pr = GetComponentInChildren<ParticleRenderer>();
 			pa = GetComponentInChildren<ParticleAnimator>();
@@ -331,15 +331,16 @@ public class Block : MonoBehaviour {
 		Debug.Log ("break");
 	}
 	public void checkIfNear(){
-		// Neighbours are taken as pos offsets ±1, ±6, ±7 and ±8.
+		// With pos = 6*x + y, neighbours are the pos offsets ±1 (above, below), ±6 (left, right), ±7
+		// and ±5 (the two diagonals).
 		if (transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos + 1 ||
 						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos - 1 ||
 						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos - 6 ||
 						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos + 6 ||
 						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos + 7 ||
-						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos + 8 ||
+						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos + 5 ||
 						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos - 7 ||
-						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos - 8
+						transform.GetComponent<IDmach3> ().pos == pc.previousSel.pos - 5
 				)
 						{
 

@@ -155,6 +155,7 @@ public class Match3Old : MonoBehaviour
 			}
 			
 			enemyPosition = blocksSelected[blocksSelected.Count-1];
+			turnTest++;
 			Score();
 			if(!swapEffect)
 			{
