@@ -38,6 +38,8 @@ public static class Program {
 				target = Engine.drawn.LastOrDefault(i => i.kind == "Button" && i.text == arg);
 				if (target == null) return false;
 				Engine.Click(target.rect.x + target.rect.width / 2, target.rect.y + target.rect.height / 2);
+				// One frame takes the click, the next draws what it changed.
+				Engine.Frame();
 				Engine.Frame();
 				break;
 			case "type":
@@ -63,7 +65,6 @@ public static class Program {
 			default:
 				return false;
 		}
-		Engine.Frame();
 		return true;
 	}
 

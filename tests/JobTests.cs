@@ -173,7 +173,7 @@ public class JobTests {
 		RotatorMMO spin = Play.At(0, 0).gameObject.AddComponent<RotatorMMO>();
 		spin.yR = 90;
 		Play.Do("wait 1");
-		Assert.InRange(spin.transform.rotation.eulerAngles.y, 88f, 92f);
+		Assert.InRange(spin.transform.rotation.eulerAngles.y, 89.9f, 90.1f);
 	}
 
 	[Fact]

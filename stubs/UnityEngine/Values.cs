@@ -60,7 +60,7 @@ namespace UnityEngine {
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public static class Mathf {
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
