@@ -131,15 +131,11 @@ namespace UnityEngine {
 		}
 
 		static void endFrame() {
-			foreach (Object o in doomed.ToList()) {
-				GameObject g = o as GameObject;
-				if (g != null) {
-					if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
-					kill(g);
-				} else {
-					o.destroyed = true;
-					if (o is Component) ((Component)o).gameObject.comps.Remove((Component)o);
-				}
+			// The scripts destroy whole objects only.
+			foreach (GameObject g in doomed.OfType<GameObject>().ToList()) {
+				if (!g) continue;
+				if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
+				kill(g);
 			}
 			doomed.Clear();
 			objects.RemoveAll(g => g.dead);
