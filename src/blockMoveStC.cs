@@ -37,7 +37,7 @@ public class blockMoveStC : MonoBehaviour
         if (mCMcnt < 6) {
             IDmach3[]gamePieces = FindObjectsOfType<IDmach3>() as IDmach3[];
             for (int p = 0; p < gamePieces.Length; p++) {
-                if (gamePieces[p].x == GetComponentInChildren<IDmach3>().x && gamePieces[p].name !="Player" && gamePieces[p].name !="Monster") {
+                if (gamePieces[p].x == GetComponentInChildren<IDmach3>().x && gamePieces[p].tag !="Player" && gamePieces[p].tag !="Monster") {
                     myColumnMates[mCMcnt] = gamePieces[p];
                     mCMElevation[mCMcnt] = myColumnMates[mCMcnt].y; 
                     mCMcnt += 1;

@@ -250,14 +250,15 @@ public class JobTests {
 		id.updatePos();
 		Assert.Equal((4, 1, count, count + 1), (id.x, id.y, id.pos, id.pieceCnt));
 
-		IDmach3 mate = Play.At(5, 3);
+		// Column 0 is where the Player and Monster pieces keep x = 0.
+		IDmach3 mate = Play.At(0, 3);
 		blockMoveStC stc = mate.gameObject.AddComponent<blockMoveStC>();
 		Play.Do("wait 0.02");
 		stc.findColumnMates();
 		Assert.Equal(6, stc.mCMcnt);
-		Assert.All(stc.myColumnMates, c => Assert.Equal(5, c.x));
+		Assert.All(stc.myColumnMates, c => Assert.True(c.x == 0 && c.tag != "Player" && c.tag != "Monster"));
 		Assert.Equal(stc.myColumnMates.Select(c => c.y), stc.mCMElevation);
-		int gone = System.Array.IndexOf(stc.myColumnMates, Play.At(5, 1));
+		int gone = System.Array.IndexOf(stc.myColumnMates, Play.At(0, 1));
 		Object.Destroy(stc.myColumnMates[gone].gameObject);
 		Play.Do("wait 0.02");
 		stc.checkForVacancies();
@@ -270,9 +271,9 @@ public class JobTests {
 		mate.matched = true;
 		stc.moveCtoNewPos();
 		Assert.Equal(1f, mate.transform.position.y);
-		mate.transform.position = new Vector3(5, 2.7f, 0);
+		mate.transform.position = new Vector3(0, 2.7f, 0);
 		stc.updateID();
-		Assert.Equal((5, 2), (mate.x, mate.y));
+		Assert.Equal((0, 2), (mate.x, mate.y));
 
 		blockMoveOld old = Play.At(0, 5).gameObject.AddComponent<blockMoveOld>();
 		old.transform.position = new Vector3(3.5f, 2.5f, 0);
