@@ -433,7 +433,7 @@ public class Match3Old : MonoBehaviour
 		else if(tempBlockId.ID == 2) // Attack
 		{
 			// Remove oppenents Health
-			playerVar2.Health = playerVar2.Health - (((playerVar.Attack / playerVar2.Defense) + blocksSelected.Count) * 2);
+			playerVar2.Health = playerVar2.Health - (((playerVar.Attack / (playerVar2.Defense == 0 ? 1 : playerVar2.Defense)) + blocksSelected.Count) * 2);
 			playerVar2.Defense = playerVar2.Defense - blocksSelected.Count;
 		}
 		else if(tempBlockId.ID == 3) // Coins

@@ -18,7 +18,7 @@ public class PlayerOld : MonoBehaviour
 	
 	/// <summary>
 	/// Every player starts with 100 health, 10 defense, 10 attack and 0 coins; the attack formula
-	/// divides by defense.
+	/// divides by defense, or by 1 where defense is 0.
 	/// </summary>
 	void Start()
 	{

@@ -129,6 +129,12 @@ public class RuleTests {
 			score.Invoke(m, null);
 			Assert.Equal(after[kind], new[] { me.Health, me.Defense, me.Coins, foe.Health, foe.Defense });
 		}
+		// An attack on a Defense of 0 divides by 1.
+		three[0].ID = 2;
+		foe.Defense = 0;
+		m.blocksSelected = new List<BlockOld>(three);
+		score.Invoke(m, null);
+		Assert.Equal((92 - (10 + 3) * 2, -3), (foe.Health, foe.Defense));
 
 		// The opponent's chain, walked after its move, scores for the opponent.
 		m.blocksSelected = new List<BlockOld> { m.enemyPosition, three[0] };
