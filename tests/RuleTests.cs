@@ -115,13 +115,36 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void Match3OldOpponentsWalkOverThePlayerRebuildsTheBoardOnce() {
+		Play.Start("match3old");
+		Play.Do("wait 0.1");
+		Match3Old m = Play.Find<Match3Old>();
+		BlockOld[] before = Play.All<BlockOld>();
+		m.blocksSelected = new List<BlockOld> { m.enemyPosition, m.Position, Tile(1, 1) };
+		m.StartCoroutine("DoSomethingElse");
+		Play.Do("wait 1");
+		Assert.All(before, b => Assert.False(b));
+		Assert.Equal(36, Play.All<BlockOld>().Select(b => (b.x, b.y)).Distinct().Count());
+		Assert.Equal(36, Play.All<BlockOld>().Length);
+
+		// The stopped walk leaves its chain behind, so the first drag is cleared and the next one is taken.
+		BlockOld player = m.Position, next = Tile(player.x + 1, player.y);
+		string drag = "drag " + player.x + "," + player.y + " " + next.x + "," + next.y;
+		Play.Do(drag);
+		Play.Do(drag);
+		Assert.False(player);
+		Assert.Equal((next.x, next.y), (m.Position.x, m.Position.y));
+	}
+
+	[Fact]
 	public void Match3OldScoresByKindForWhoeverMoves() {
 		Play.Start("match3old");
 		Play.Do("wait 0.1");
 		Match3Old m = Play.Find<Match3Old>();
 		PlayerOld me = m.playersSelected[0], foe = m.playersSelected[1];
 		MethodInfo score = typeof(Match3Old).GetMethod("Score", BindingFlags.NonPublic | BindingFlags.Instance);
-		List<BlockOld> three = Play.All<BlockOld>().Take(3).ToList();
+		// Off the player's tile, so that the walk below does not reach the player.
+		List<BlockOld> three = Play.All<BlockOld>().Where(b => b != m.Position).Take(3).ToList();
 		int[][] after = { new[] { 100, 13, 0, 100, 10 }, new[] { 103, 13, 0, 100, 10 }, new[] { 103, 13, 0, 92, 7 }, new[] { 103, 13, 3, 92, 7 } };
 		for (int kind = 0; kind < 4; kind++) {
 			three[0].ID = kind;

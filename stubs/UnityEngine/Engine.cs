@@ -144,7 +144,7 @@ namespace UnityEngine {
 		}
 		static void kill(GameObject g) {
 			g.destroyed = true;
-			foreach (Transform child in g.transform.children) kill(child.gameObject);
+			foreach (Transform child in g.ownTransform.children) kill(child.attachedTo);
 		}
 	}
 }

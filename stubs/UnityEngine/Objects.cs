@@ -11,6 +11,10 @@ namespace UnityEngine {
 		internal bool destroyed;
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		internal virtual bool dead { get { return destroyed; } }
+		/// <summary>A destroyed object's engine members throw, as in Unity.</summary>
+		internal void checkAlive() {
+			if (dead) throw new MissingReferenceException("This " + GetType().Name + " is destroyed; its engine members no longer answer.");
+		}
 
 		static bool isNull(Object o) { return ReferenceEquals(o, null) || o.dead; }
 		/// <summary>A destroyed object compares equal to null, as in Unity.</summary>
@@ -57,14 +61,15 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		internal List<Component> comps = new List<Component>();
 		internal bool inScene;
-		public Transform transform { get; private set; }
+		internal Transform ownTransform;
+		public Transform transform { get { checkAlive(); return ownTransform; } }
 
 		public GameObject(string name) : this(name, true) { }
 		internal GameObject(string name, bool inScene) {
 			this.name = name;
 			this.inScene = inScene;
 			if (inScene) Engine.objects.Add(this);
-			transform = AddComponent<Transform>();
+			ownTransform = AddComponent<Transform>();
 		}
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
@@ -86,7 +91,7 @@ namespace UnityEngine {
 			return c;
 		}
 		void attach(Component c) {
-			c.gameObject = this;
+			c.attachedTo = this;
 			comps.Add(c);
 			if (inScene) Engine.components.Add(c);
 		}
@@ -104,7 +109,10 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		public T GetComponent<T>() where T : Component { return comps.OfType<T>().FirstOrDefault(); }
+		public T GetComponent<T>() where T : Component {
+			checkAlive();
+			return comps.OfType<T>().FirstOrDefault();
+		}
 		/// <summary>Looks on this object first, then down its children.</summary>
 		public T GetComponentInChildren<T>() where T : Component {
 			T found = GetComponent<T>();
@@ -116,12 +124,13 @@ namespace UnityEngine {
 	}
 
 	public class Component : Object {
-		public GameObject gameObject { get; internal set; }
+		internal GameObject attachedTo;
+		public GameObject gameObject { get { checkAlive(); return attachedTo; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		internal override bool dead { get { return destroyed || gameObject.dead; } }
+		internal override bool dead { get { return destroyed || attachedTo.dead; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		/// <summary>A copy with the same field values, for Instantiate.</summary>
@@ -167,11 +176,19 @@ namespace UnityEngine {
 			return c;
 		}
 		/// <summary>Runs at once up to the first yield; the frame loop resumes it.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.startCoroutine(this, routine); }
+		public Coroutine StartCoroutine(IEnumerator routine) {
+			checkAlive();
+			return Engine.startCoroutine(this, routine);
+		}
 		public Coroutine StartCoroutine(string methodName) {
 			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
+	}
+
+	/// <summary>Thrown by the engine members of a destroyed object.</summary>
+	public class MissingReferenceException : SystemException {
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class YieldInstruction { }
