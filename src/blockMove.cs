@@ -27,7 +27,8 @@ public class blockMove : MonoBehaviour {
 	void Update () {
 		if(move == true){
 			// The target row is read before y is reduced, and fallAmount is cleared so the drop is
-			// applied only once.
+			// applied only once. The new fall replaces one that is still running.
+			StopAllCoroutines();
 			StartCoroutine(moveDown(GetComponent<IDmach3>().y - fallAmount));
 			GetComponent<IDmach3>().y -= fallAmount;
 			fallAmount = 0;

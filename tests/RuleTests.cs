@@ -46,6 +46,24 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void AChainClearedWhileRefillsStillFallLeavesOneBlockInEachHolder() {
+		Play.Start("game");
+		Play.Do("wait 1");
+		IDmach3[] chains = { Play.At(0, 0), Play.At(0, 1), Play.At(1, 1), Play.At(2, 1) };
+		chains[0].tag = chains[1].tag = "Green";
+		chains[2].tag = chains[3].tag = "Red";
+		Play.At(2, 2).tag = "Blue";
+		// The second chain ends 0.2 s after the first, while column 0's refills are still falling.
+		Play.Do("drag 0,0 0,1 1,1 2,1 2,2");
+		Assert.All(chains, b => Assert.False(b));
+		Play.Do("wait 2");
+		Block[] blocks = Play.All<Block>();
+		Assert.Equal(36, blocks.Length);
+		Assert.All(Play.All<respawnBlk>(), h => Assert.True(h.child && h.child.x == h.ThisX && h.child.y == h.ThisY));
+		Assert.Equal(36, blocks.Select(b => b.transform.position.ToString()).Distinct().Count());
+	}
+
+	[Fact]
 	public void DiagonalNeighboursJoinTheChainAndPosPlusEightDoesNot() {
 		Play.Start("game");
 		Play.Do("wait 1");

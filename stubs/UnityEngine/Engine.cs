@@ -113,6 +113,7 @@ namespace UnityEngine {
 			resume(r);
 			return r;
 		}
+		internal static void stopCoroutines(MonoBehaviour owner) { routines.RemoveAll(r => ReferenceEquals(r.owner, owner)); }
 		/// <summary>null waits a frame, WaitForSeconds that much game time.</summary>
 		static void resume(Coroutine r) {
 			try {

@@ -180,6 +180,8 @@ namespace UnityEngine {
 			checkAlive();
 			return Engine.startCoroutine(this, routine);
 		}
+		/// <summary>Ends the coroutines that this behaviour started.</summary>
+		public void StopAllCoroutines() { Engine.stopCoroutines(this); }
 		public Coroutine StartCoroutine(string methodName) {
 			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			return StartCoroutine((IEnumerator)m.Invoke(this, null));
