@@ -42,12 +42,10 @@ public class AI : MonoBehaviour {
 		int c = Random.Range (1, board.board.GetLength (1));
 		IDmach3[] positionalIDs = (IDmach3[])FindObjectsOfType(typeof(IDmach3));
 		foreach(IDmach3 IDs in positionalIDs){
-			if(IDs.x == r && IDs.y == c){
-				// Player and Monster pieces are skipped so the marker only lands on ordinary
-				// blocks.
-				if(IDs.tag != "Player" && IDs.tag != "Monster"){
-					enemyPosition = IDs;
-				} 
+			// Player and Monster pieces are skipped so the marker only lands on ordinary
+			// blocks.
+			if(IDs.x == r && IDs.y == c && IDs.tag != "Player" && IDs.tag != "Monster"){
+				enemyPosition = IDs;
 				enemyPosition.GetComponentInChildren<ParticleRenderer>().enabled = true;
 				GameObject go = Instantiate(Resources.Load("cubes/enemyHitArea", typeof(GameObject)), new Vector3(enemyPosition.transform.position.x, enemyPosition.transform.position.y, enemyPosition.transform.position.z), transform.rotation) as GameObject;
 				// Scaled to three cells across and flattened in z, and parented so it follows the

@@ -89,7 +89,7 @@ public class BlockOld : MonoBehaviour  {
 
 	
 	/// <summary>
-	/// Picks the grow-in speed in Update. The loop there runs only while this is false.
+	/// Picks the grow-in speed in Update: true for the fast one.
 	/// </summary>
 	public bool flipEffect;
 
@@ -111,8 +111,8 @@ public class BlockOld : MonoBehaviour  {
 	// Update is called once per frame
 	void Update () {
 
-		// Runs only while flipEffect is false, and only for 3 seconds after Start.
-		if (flipEffect == false && Time.time - startTime < 3) {
+		// Runs for 3 seconds after Start, at the speed flipEffect picks.
+		if (Time.time - startTime < 3) {
 
 			// Lerp goes from the previous frame's scale toward myScale, so each frame covers a
 			// fraction of the distance that is left, which gives an ease-out. t = elapsed / 2, so
@@ -147,11 +147,14 @@ public class BlockOld : MonoBehaviour  {
 
 		// GetMouseButton is true on every frame the button is down, so dragging across blocks
 		// selects each one the pointer passes over.
-		if (Input.GetMouseButton (0)) {
+		// A block held in any slot is not added again, even after a lower slot has emptied.
+		bool held = select0 == this.transform || select1 == this.transform || select2 == this.transform || select3 == this.transform || select4 == this.transform || select5 == this.transform || select6 == this.transform || select7 == this.transform || select8 == this.transform || select9 == this.transform || select10 == this.transform || select11 == this.transform || select12 == this.transform || select13 == this.transform || select14 == this.transform || select15 == this.transform || select16 == this.transform || select17 == this.transform || select18 == this.transform || select19 == this.transform || select20 == this.transform || select21 == this.transform || select22 == this.transform || select23 == this.transform || select24 == this.transform || select25 == this.transform || select26 == this.transform || select27 == this.transform || select28 == this.transform || select29 == this.transform || select30 == this.transform || select31 == this.transform || select32 == this.transform || select33 == this.transform || select34 == this.transform || select35 == this.transform;
+
+		if (Input.GetMouseButton (0) && !held) {
 
             // Each branch takes the lowest empty slot, and only if none of the lower slots already
             // holds this block. The counter moves with each slot filled. To change the capacity,
-            // you must add or remove a slot field and its branch together.
+            // you must add or remove a slot field, its branch and its test in held together.
             if (!select0){
                 select0 = this.transform;
 				counter++;

@@ -61,12 +61,14 @@ public class IDmach3 : MonoBehaviour {
 	public void updatePos(){
 		x =(int) transform.position.x;
 		y =(int) transform.position.y; 
+		// pieceCnt counts the cells in order, so pos = 6*x + y as the holders number them.
+		pieceCnt = 0;
 		for (int r = 0; r < board.board.GetLength(0); r++) {
 			for (int c = 0; c < board.board.GetLength(1); c++) {
 				if(x == r && y == c){
 					pos = pieceCnt;
-					pieceCnt++;  
 				}
+				pieceCnt++;  
 			}
 		}
 	}		

@@ -144,7 +144,10 @@ public class Match3Old : MonoBehaviour
 	/// </summary>
 	IEnumerator DoSomethingElse() 
 	{
-			foreach(BlockOld b in blocksSelected)
+			// The walk goes over its own copy of the chain, since the player's release in the
+			// meantime clears blocksSelected; the chain is put back for the score.
+			List<BlockOld> chain = new List<BlockOld>(blocksSelected);
+			foreach(BlockOld b in chain)
 			{
 					yield return new WaitForSeconds(0.05f);
 					b.transform.localScale = new Vector3(b.transform.localScale.x +0.2f, b.transform.localScale.y +0.2f, b.transform.localScale.z + 0.2f);
@@ -154,7 +157,8 @@ public class Match3Old : MonoBehaviour
 					
 			}
 			
-			enemyPosition = blocksSelected[blocksSelected.Count-1];
+			enemyPosition = chain[chain.Count-1];
+			blocksSelected = chain;
 			turnTest++;
 			Score();
 			if(!swapEffect)
@@ -179,8 +183,6 @@ public class Match3Old : MonoBehaviour
 			{
 				int rand = Random.Range(0, blocks.Length);
 				
-				// Forcing the last index only makes that cell the exit if blocks holds exactly
-				// four prefabs, since the exit check below tests for ID 3.
 				if(num == i && num1 == j) // For first who's the enemy
 				{
 					rand = blocks.Length-1;
@@ -202,7 +204,7 @@ public class Match3Old : MonoBehaviour
 					Position = tempBlock2;
 				}
 				
-				if(rand == 3) // For exit
+				if(num == i && num1 == j) // For exit
 				{
 					Exit = tempBlock2;
 					enemyPosition = tempBlock2;
@@ -235,8 +237,15 @@ public class Match3Old : MonoBehaviour
 		int num = Random.Range(0, board.GetLength(0));
 		int num1 = Random.Range(0, board.GetLength(1));
 		
-		// Written after the loop, so it overwrites the 400 or 500 already in that cell and that
-		// cell becomes the exit on rebuild.
+		// The player's cell keeps its 400, so the exit is drawn again until it lands elsewhere.
+		while(board[num, num1] == 400)
+		{
+			num = Random.Range(0, board.GetLength(0));
+			num1 = Random.Range(0, board.GetLength(1));
+		}
+		
+		// Written after the loop, so it overwrites the 500 already in that cell and that cell
+		// becomes the exit on rebuild.
 		board[num, num1] = 300; // Exit point
 		
 
@@ -300,6 +309,13 @@ public class Match3Old : MonoBehaviour
 	bool CheckIfFirst() // Check if this is the first square the player presses
 	{
 		int count = 0;
+		
+		// Fewer tiles fail the check, as when the opponent's clear has reset BlockOld.counter
+		// during the drag.
+		if(blocksSelected.Count < 2)
+		{
+			return false;
+		}
 		
 		if(Position.x == blocksSelected[0].x && Position.y == blocksSelected[0].y) // First square
 		{

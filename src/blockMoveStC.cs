@@ -32,11 +32,11 @@ public class blockMoveStC : MonoBehaviour
 
     public void findColumnMates()
     {
-        // mCMcnt only grows, so the scan adds pieces until six are stored and then stops for good;
-        // a seventh match in one pass would overrun the arrays.
+        // mCMcnt only grows, so the scan adds pieces until six are stored and then stops for good,
+        // even when a seventh piece, such as a refill above the board, shares the column.
         if (mCMcnt < 6) {
             IDmach3[]gamePieces = FindObjectsOfType<IDmach3>() as IDmach3[];
-            for (int p = 0; p < gamePieces.Length; p++) {
+            for (int p = 0; p < gamePieces.Length && mCMcnt < 6; p++) {
                 if (gamePieces[p].x == GetComponentInChildren<IDmach3>().x && gamePieces[p].tag !="Player" && gamePieces[p].tag !="Monster") {
                     myColumnMates[mCMcnt] = gamePieces[p];
                     mCMElevation[mCMcnt] = myColumnMates[mCMcnt].y; 

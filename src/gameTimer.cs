@@ -24,15 +24,18 @@ public class gameTimer : MonoBehaviour {
 		screenWidth = Screen.width;
 		screenHeight = Screen.height;
 		
-		// The limit is 0 when no value was saved, and the battle then starts on the first GUI
-		// call.
-		timeLimit = PlayerPrefs.GetInt("timeLimit");
+		// The limit is 30, as the rules page shows at first, when no value was saved.
+		timeLimit = PlayerPrefs.GetInt("timeLimit", 30);
 	
 	}
 	
 	// Update is called once per frame
 	void Update () {
-	
+		// Counted here, once a frame, since OnGUI runs for several events per frame.
+		if (pc.battleNow == false)
+		{
+			gameTime += Time.deltaTime;
+		}
 	}
 	
 	void OnGUI()
@@ -41,10 +44,6 @@ public class gameTimer : MonoBehaviour {
 		
 		if (pc.battleNow == false)
 		{
-			// OnGUI runs for several events per frame, so deltaTime is added more than once per
-			// frame.
-			gameTime += Time.deltaTime;
-			
 			gameTimeInt = ((int)gameTime);
 			
 			if (gameTime >= timeLimit)
@@ -53,7 +52,7 @@ public class gameTimer : MonoBehaviour {
 			}
 				
 			GUI.Box(new Rect(screenWidth * gameTimerRect.x - gameTimerRect.width*0.5f, 
-			             	 screenWidth * gameTimerRect.y - gameTimerRect.height*0.5f, 
+			             	 screenHeight * gameTimerRect.y - gameTimerRect.height*0.5f, 
 							 gameTimerRect.width, gameTimerRect.height), 
 							 "Game Time " + gameTimeInt.ToString());
 		}

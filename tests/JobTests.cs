@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +28,12 @@ public class JobTests {
 		Play.Do("click Play");
 		Assert.NotNull(Play.Find<Board>());
 		Assert.Equal(7, PlayerPrefs.GetInt("timeLimit"));
+
+		// A first-time player's Play on the title page plays to the 30 that the rules page shows.
+		Play.Start("title");
+		PlayerPrefs.DeleteKey("timeLimit");
+		Play.Do("click Play");
+		Assert.Equal(30, Play.Find<gameTimer>().timeLimit);
 	}
 
 	[Fact]
@@ -126,6 +133,12 @@ public class JobTests {
 		Play.Start("game", 1, 2);
 		Play.Do("wait 1.5");
 		Assert.Contains("Game Time 1", Play.Drawn("Box"));
+		// 3% down the 600-pixel screen.
+		Assert.Equal(3, Engine.drawn.Single(i => i.text == "Game Time 1").rect.y, 3);
+		// Unity calls OnGUI again for each layout and input event, and those add no game time.
+		gameTimer timer = Play.Find<gameTimer>();
+		for (int e = 0; e < 30; e++) typeof(gameTimer).GetMethod("OnGUI", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(timer, null);
+		Assert.False(Play.Find<proxCheck>().battleNow);
 		Play.Do("wait 1");
 		Assert.Equal(new[] { "battleBG" }, Play.Drawn("DrawTexture"));
 		Assert.Contains("0", Play.Drawn("Label"));
@@ -200,12 +213,15 @@ public class JobTests {
 		Play.Do("wait 1.5");
 		Assert.NotEqual(enemyBefore, m.enemyPosition);
 
-		// The enemy reaching the player rebuilds the level.
+		// The enemy reaching the player rebuilds the level, with the exit off the player's cell.
 		BlockOld[] before = Play.All<BlockOld>();
 		m.enemyPosition = m.Position;
-		Play.Do("wait 0.1");
+		Random.seed = 1; // the exit's first draw is (1, 0), the player's cell
+		Play.Do("wait 0.02");
 		Assert.All(before, b => Assert.False(b));
 		Assert.Equal(36, Play.All<BlockOld>().Length);
+		Assert.True(m.Position);
+		Assert.NotEqual((m.Position.x, m.Position.y), (m.enemyPosition.x, m.enemyPosition.y));
 	}
 
 	[Fact]
@@ -219,6 +235,12 @@ public class JobTests {
 		player.playerSpawnPnt = spawn;
 		player.loadPos();
 		Assert.Equal((spawn.ThisX, spawn.ThisY, 2), (me.x, me.y, me.ID));
+		// The marker's pick on the player's cell takes the block there.
+		AI ai = Play.Find<AI>();
+		ai.enemyPosition = null;
+		Random.seed = 39; // draws (1, 2)
+		ai.assignMonster();
+		Assert.Same(Play.At(1, 2), ai.enemyPosition);
 
 		Play.At(1, 2).matched = true;
 		player.newPlayerPosition();
@@ -246,14 +268,17 @@ public class JobTests {
 		id.updateID();
 		Assert.Equal(2, id.ID);
 		id.transform.position = new Vector3(4.6f, 1.2f, 0);
-		int count = id.pieceCnt;
 		id.updatePos();
-		Assert.Equal((4, 1, count, count + 1), (id.x, id.y, id.pos, id.pieceCnt));
+		Assert.Equal((4, 1, 6 * 4 + 1), (id.x, id.y, id.pos));
 
 		// Column 0 is where the Player and Monster pieces keep x = 0.
 		IDmach3 mate = Play.At(0, 3);
 		blockMoveStC stc = mate.gameObject.AddComponent<blockMoveStC>();
 		Play.Do("wait 0.02");
+		// A refill above the board makes a seventh piece in the column.
+		respawnBlk holder = Play.All<respawnBlk>()[0];
+		holder.needsFilled = true;
+		holder.blkRespawn();
 		stc.findColumnMates();
 		Assert.Equal(6, stc.mCMcnt);
 		Assert.All(stc.myColumnMates, c => Assert.True(c.x == 0 && c.tag != "Player" && c.tag != "Monster"));

@@ -183,4 +183,34 @@ public class RuleTests {
 		Play.Do("wait 0.5");
 		Assert.Equal((3, 2), (me.Coins, foe.Coins));
 	}
+
+	[Fact]
+	public void Match3OldPlayersDragsDuringTheOpponentsMove() {
+		Play.Start("match3old");
+		Match3Old m = Play.Find<Match3Old>();
+		// A release while the opponent walks its chain: the walk still clears that chain.
+		Play.Do("drag 0,0 1,0");
+		Play.Do("wait 1.02");
+		List<BlockOld> walk = new List<BlockOld>(m.blocksSelected);
+		Assert.NotEmpty(walk);
+		Play.Do("drag 5,5");
+		Play.Do("wait 1");
+		Assert.All(walk, b => Assert.False(b));
+
+		// The opponent's clear empties a slot below the hovered tile: that tile keeps one slot, the
+		// release is cleared and the next drag is taken.
+		Engine.mouseDown = true;
+		foreach (int x in new[] { 1, 2, 3 }) {
+			Engine.pointer = new Vector3(x, 0, 0);
+			Program.Wait(0.1f);
+		}
+		Tile(2, 0).StartCoroutine("destroyBlock");
+		Program.Wait(0.1f);
+		Assert.False(BlockOld.select1);
+		Engine.mouseDown = false;
+		Program.Wait(0.1f);
+		Assert.False(BlockOld.matchesPass);
+		Play.Do("drag 1,0 1,1");
+		Assert.Equal((1, 1), (m.Position.x, m.Position.y));
+	}
 }

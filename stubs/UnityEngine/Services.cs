@@ -29,11 +29,12 @@ namespace UnityEngine {
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 	}
 
-	/// <summary>Kept for the run; 0 when unset.</summary>
+	/// <summary>Kept for the run; the default, 0 unless given, when unset.</summary>
 	public static class PlayerPrefs {
 		static Dictionary<string, int> ints = new Dictionary<string, int>();
-		public static int GetInt(string key) { int v; return ints.TryGetValue(key, out v) ? v : 0; }
+		public static int GetInt(string key, int defaultValue = 0) { int v; return ints.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { ints[key] = value; }
+		public static void DeleteKey(string key) { ints.Remove(key); }
 	}
 
 	public static class Application {
