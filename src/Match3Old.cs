@@ -144,8 +144,8 @@ public class Match3Old : MonoBehaviour
 	/// </summary>
 	IEnumerator DoSomethingElse() 
 	{
-			// The walk goes over its own copy of the chain, since the player's release in the
-			// meantime clears blocksSelected; the chain is put back for the score.
+			// The walk goes over its own copy of the chain, since a release of the player's in the
+			// meantime adds to and clears blocksSelected; the chain is put back for the score.
 			List<BlockOld> chain = new List<BlockOld>(blocksSelected);
 			foreach(BlockOld b in chain)
 			{
@@ -214,8 +214,8 @@ public class Match3Old : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Marks every tile for rebuild, then picks a random cell as the new exit; codes 400, 500 and
-	/// 300 stand for player, destroyed and exit and lie outside any prefab index.
+	/// Marks every tile for rebuild, then picks a random cell off the player's as the new exit;
+	/// codes 400, 500 and 300 stand for player, destroyed and exit and lie outside any prefab index.
 	/// </summary>
 	void ExitLevel1()
 	{
