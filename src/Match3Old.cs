@@ -191,7 +191,7 @@ public class Match3Old : MonoBehaviour
 				Transform tempBlock = Instantiate(blocks[rand], new Vector3(i,j,0), Quaternion.identity) as Transform;
 				tempBlock.parent = transform;
 				
-				BlockOld tempBlock2 = tempBlock.gameObject.AddComponent<BlockOld>() as BlockOld;
+				BlockOld tempBlock2 = tempBlock.gameObject.AddComponent<BlockOld>();
 
 				tempBlock2.ID = rand;
 				tempBlock2.x = i;
@@ -224,11 +224,11 @@ public class Match3Old : MonoBehaviour
 		{
 			if(child.x == Position.x && child.y == Position.y)
 			{
-				board[(int)child.x, (int)child.y] = 400; // Value 400 for player
+				board[child.x, child.y] = 400; // Value 400 for player
 			}
 			else
 			{
-				board[(int)child.x, (int)child.y] = 500; // Value 500 for destroying  
+				board[child.x, child.y] = 500; // Value 500 for destroying  
 			}
 			
 			child.StartCoroutine("destroyBlock");
@@ -275,7 +275,7 @@ public class Match3Old : MonoBehaviour
 					Transform tempBlock = Instantiate(blocks[rand], new Vector3(i,j,0), Quaternion.identity) as Transform;
 					tempBlock.parent = transform;
 				
-					BlockOld tempBlock2 = tempBlock.gameObject.AddComponent<BlockOld>() as BlockOld;
+					BlockOld tempBlock2 = tempBlock.gameObject.AddComponent<BlockOld>();
 					
 					tempBlock2.ID = rand;
 					tempBlock2.x = i;
@@ -404,7 +404,7 @@ public class Match3Old : MonoBehaviour
 				tempPlayer.parent = transform;
 				
 				
-				PlayerOld tempPlayer2 = tempPlayer.gameObject.AddComponent<PlayerOld>() as PlayerOld;
+				PlayerOld tempPlayer2 = tempPlayer.gameObject.AddComponent<PlayerOld>();
 				
 				tempPlayer2.ID = i;
 	
@@ -775,182 +775,182 @@ public class Match3Old : MonoBehaviour
 			{	
 				if(i == 0)
 				{
-				blocksSelected.Add(BlockOld.select0.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select0.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 1)
 				{
-				blocksSelected.Add(BlockOld.select1.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select1.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 2)
 				{
-				blocksSelected.Add(BlockOld.select2.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select2.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 3)
 				{
-				blocksSelected.Add(BlockOld.select3.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select3.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 4)
 				{
-				blocksSelected.Add(BlockOld.select4.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select4.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 5)
 				{
-				blocksSelected.Add(BlockOld.select5.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select5.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 6)
 				{
-				blocksSelected.Add(BlockOld.select6.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select6.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 7)
 				{
-				blocksSelected.Add(BlockOld.select7.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select7.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 8)
 				{
-				blocksSelected.Add(BlockOld.select8.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select8.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 9)
 				{
-				blocksSelected.Add(BlockOld.select9.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select9.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 10)
 				{
-				blocksSelected.Add(BlockOld.select10.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select10.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 11)
 				{
-				blocksSelected.Add(BlockOld.select11.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select11.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 12)
 				{
-				blocksSelected.Add(BlockOld.select12.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select12.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 13)
 				{
-				blocksSelected.Add(BlockOld.select13.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select13.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 14)
 				{
-				blocksSelected.Add(BlockOld.select14.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select14.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 15)
 				{
-				blocksSelected.Add(BlockOld.select15.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select15.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 16)
 				{
-				blocksSelected.Add(BlockOld.select16.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select16.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 17)
 				{
-				blocksSelected.Add(BlockOld.select17.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select17.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 18)
 				{
-				blocksSelected.Add(BlockOld.select18.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select18.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 19)
 				{
-				blocksSelected.Add(BlockOld.select19.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select19.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 20)
 				{
-				blocksSelected.Add(BlockOld.select20.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select20.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 21)
 				{
-				blocksSelected.Add(BlockOld.select21.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select21.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 22)
 				{
-				blocksSelected.Add(BlockOld.select22.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select22.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 23)
 				{
-				blocksSelected.Add(BlockOld.select23.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select23.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 24)
 				{
-				blocksSelected.Add(BlockOld.select24.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select24.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 25)
 				{
-				blocksSelected.Add(BlockOld.select25.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select25.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 26)
 				{
-				blocksSelected.Add(BlockOld.select26.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select26.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 27)
 				{
-				blocksSelected.Add(BlockOld.select27.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select27.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 28)
 				{
-				blocksSelected.Add(BlockOld.select28.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select28.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 29)
 				{
-				blocksSelected.Add(BlockOld.select29.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select29.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 30)
 				{
-				blocksSelected.Add(BlockOld.select30.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select30.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 31)
 				{
-				blocksSelected.Add(BlockOld.select31.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select31.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 32)
 				{
-				blocksSelected.Add(BlockOld.select32.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select32.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 33)
 				{
-				blocksSelected.Add(BlockOld.select33.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select33.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 34)
 				{
-				blocksSelected.Add(BlockOld.select34.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select34.gameObject.GetComponent<BlockOld>());
 				}
 				
 				if(i == 35)
 				{
-				blocksSelected.Add(BlockOld.select35.gameObject.GetComponent<BlockOld>() as BlockOld);
+				blocksSelected.Add(BlockOld.select35.gameObject.GetComponent<BlockOld>());
 				}
 			}
 			
@@ -1041,10 +1041,10 @@ public class Match3Old : MonoBehaviour
 	bool CheckIfMatch()
 	{
 		// 1st position
-		BlockOld theCheck = blocksSelected[1].gameObject.GetComponent<BlockOld>() as BlockOld;
+		BlockOld theCheck = blocksSelected[1].gameObject.GetComponent<BlockOld>();
 		
 		// Last selected block
-		BlockOld theCheck2 = blocksSelected[blocksSelected.Count-1].gameObject.GetComponent<BlockOld>() as BlockOld;
+		BlockOld theCheck2 = blocksSelected[blocksSelected.Count-1].gameObject.GetComponent<BlockOld>();
 		
 		// The endpoints are given the kind of the second tile so that the player's or opponent's
 		// own tile does not break the same-kind test. The old IDs are restored if the match fails.
@@ -1161,15 +1161,15 @@ public class Match3Old : MonoBehaviour
 		{
 			if(Position.x == child.x && Position.y == child.y) // Save our player
 			{
-				board[(int)child.x, (int)child.y] = 400; // Used for seeing who is the player and their requirments for movement
+				board[child.x, child.y] = 400; // Used for seeing who is the player and their requirments for movement
 			}
 			else if(enemyPosition.x == child.x && enemyPosition.y == child.y)
 			{
-				board[(int)child.x, (int)child.y] = 300;
+				board[child.x, child.y] = 300;
 			}
 			else
 			{
-				board[(int)child.x, (int)child.y] = 500; // The value that will be checked for when destroying the block				
+				board[child.x, child.y] = 500; // The value that will be checked for when destroying the block				
 			}
 
 			child.StartCoroutine("destroyBlock");
@@ -1208,7 +1208,7 @@ public class Match3Old : MonoBehaviour
 					Transform tempBlock = Instantiate(blocks[rand], new Vector3(i,j,0), Quaternion.identity) as Transform;
 					tempBlock.parent = transform;
 				
-					BlockOld tempBlock2 = tempBlock.gameObject.AddComponent<BlockOld>() as BlockOld;
+					BlockOld tempBlock2 = tempBlock.gameObject.AddComponent<BlockOld>();
 					
 					tempBlock2.ID = rand;
 					tempBlock2.x = i;
