@@ -120,7 +120,7 @@ public class Match3Old : MonoBehaviour
 		
 		if(playersSelected[1].enemyPass == true)
 		{  
-			StartCoroutine(DoSomething()); 
+			StartCoroutine(WaitThenEnemyMove()); 
 			
 			// The flag is cleared at once so the delayed opponent move starts only once per player
 			// turn.
@@ -132,7 +132,7 @@ public class Match3Old : MonoBehaviour
 	/// <summary>
 	/// Waits one second so the opponent's move comes after the player's chain has been cleared.
 	/// </summary>
-	IEnumerator DoSomething() 
+	IEnumerator WaitThenEnemyMove() 
 	{
 			yield return new WaitForSeconds(1);
 			basicAI();
@@ -142,7 +142,7 @@ public class Match3Old : MonoBehaviour
 	/// Pulses each tile of the opponent's chain in turn, moving the opponent along it, then scores
 	/// and clears the chain as the player's move does.
 	/// </summary>
-	IEnumerator DoSomethingElse() 
+	IEnumerator WalkEnemyChain() 
 	{
 			// The walk goes over its own copy of the chain, since a release of the player's in the
 			// meantime adds to and clears blocksSelected; the chain is put back for the score.
@@ -174,8 +174,8 @@ public class Match3Old : MonoBehaviour
 	private void GenBoard()
 	{
 		// One random cell is forced to the last prefab kind and marks the opponent's start.
-		int num = Random.Range(0, board.GetLength(0));
-		int num1 = Random.Range(0, board.GetLength(1));
+		int exitX = Random.Range(0, board.GetLength(0));
+		int exitY = Random.Range(0, board.GetLength(1));
 		
 		for(int i = 0; i < board.GetLength(0); i++)
 		{	
@@ -183,7 +183,7 @@ public class Match3Old : MonoBehaviour
 			{
 				int rand = Random.Range(0, blocks.Length);
 				
-				if(num == i && num1 == j) // For first who's the enemy
+				if(exitX == i && exitY == j) // For first who's the enemy
 				{
 					rand = blocks.Length-1;
 				}
@@ -204,7 +204,7 @@ public class Match3Old : MonoBehaviour
 					Position = tempBlock2;
 				}
 				
-				if(num == i && num1 == j) // For exit
+				if(exitX == i && exitY == j) // For exit
 				{
 					Exit = tempBlock2;
 					enemyPosition = tempBlock2;
@@ -234,19 +234,19 @@ public class Match3Old : MonoBehaviour
 			child.StartCoroutine("destroyBlock");
 		}
 			
-		int num = Random.Range(0, board.GetLength(0));
-		int num1 = Random.Range(0, board.GetLength(1));
+		int exitX = Random.Range(0, board.GetLength(0));
+		int exitY = Random.Range(0, board.GetLength(1));
 		
 		// The player's cell keeps its 400, so the exit is drawn again until it lands elsewhere.
-		while(board[num, num1] == 400)
+		while(board[exitX, exitY] == 400)
 		{
-			num = Random.Range(0, board.GetLength(0));
-			num1 = Random.Range(0, board.GetLength(1));
+			exitX = Random.Range(0, board.GetLength(0));
+			exitY = Random.Range(0, board.GetLength(1));
 		}
 		
 		// Written after the loop, so it overwrites the 500 already in that cell and that cell
 		// becomes the exit on rebuild.
-		board[num, num1] = 300; // Exit point
+		board[exitX, exitY] = 300; // Exit point
 		
 
 		
@@ -398,9 +398,9 @@ public class Match3Old : MonoBehaviour
 		{	
 				
 				// The players are placed above the 6-row board at x = 2 and x = 3.
-				int num = i + 2;
+				int x = i + 2;
 				
-				Transform tempPlayer = Instantiate(players[i], new Vector3(num,6,0), Quaternion.identity) as Transform;
+				Transform tempPlayer = Instantiate(players[i], new Vector3(x,6,0), Quaternion.identity) as Transform;
 				tempPlayer.parent = transform;
 				
 				
@@ -741,7 +741,7 @@ public class Match3Old : MonoBehaviour
 			turnTest++;
 			if(CheckIfMatch())
 			{	
-				StartCoroutine(DoSomethingElse());
+				StartCoroutine(WalkEnemyChain());
 			}
 			else
 			{

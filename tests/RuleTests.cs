@@ -139,7 +139,7 @@ public class RuleTests {
 		Match3Old m = Play.Find<Match3Old>();
 		BlockOld[] before = Play.All<BlockOld>();
 		m.blocksSelected = new List<BlockOld> { m.enemyPosition, m.Position, Tile(1, 1) };
-		m.StartCoroutine("DoSomethingElse");
+		m.StartCoroutine("WalkEnemyChain");
 		Play.Do("wait 1");
 		Assert.All(before, b => Assert.False(b));
 		Assert.Equal(36, Play.All<BlockOld>().Select(b => (b.x, b.y)).Distinct().Count());
@@ -179,7 +179,7 @@ public class RuleTests {
 
 		// The opponent's chain, walked after its move, scores for the opponent.
 		m.blocksSelected = new List<BlockOld> { m.enemyPosition, three[0] };
-		m.StartCoroutine("DoSomethingElse");
+		m.StartCoroutine("WalkEnemyChain");
 		Play.Do("wait 0.5");
 		Assert.Equal((3, 2), (me.Coins, foe.Coins));
 	}
