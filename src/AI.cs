@@ -41,13 +41,13 @@ public class AI : MonoBehaviour {
 		int r = Random.Range (1, board.board.GetLength (0));		
 		int c = Random.Range (1, board.board.GetLength (1));
 		IDmach3[] positionalIDs = (IDmach3[])FindObjectsOfType(typeof(IDmach3));
-		foreach(IDmach3 IDs in positionalIDs){
+		foreach(IDmach3 piece in positionalIDs){
 			// Player and Monster pieces are skipped so the marker only lands on ordinary
 			// blocks.
-			if(IDs.x == r && IDs.y == c && IDs.tag != "Player" && IDs.tag != "Monster"){
-				enemyPosition = IDs;
+			if(piece.x == r && piece.y == c && piece.tag != "Player" && piece.tag != "Monster"){
+				enemyPosition = piece;
 				enemyPosition.GetComponentInChildren<ParticleRenderer>().enabled = true;
-				GameObject go = Instantiate(Resources.Load("cubes/enemyHitArea", typeof(GameObject)), new Vector3(enemyPosition.transform.position.x, enemyPosition.transform.position.y, enemyPosition.transform.position.z), transform.rotation) as GameObject;
+				GameObject go = Instantiate(Resources.Load("cubes/enemyHitArea", typeof(GameObject)), enemyPosition.transform.position, transform.rotation) as GameObject;
 				// Scaled to three cells across and flattened in z, and parented so it follows the
 				// marked block when it falls.
 				go.transform.localScale = new Vector3(3,3,.1f);

@@ -68,7 +68,7 @@ public class Board : MonoBehaviour {
 				blockMove bM = cube.gameObject.AddComponent("blockMove") as blockMove;
 				bM.moveSpeed = 2;
 				// Gen Particle FX
-				GameObject partFX = Instantiate(tm.pFX, new Vector3(cube.position.x, cube.position.y, cube.position.z), Quaternion.identity) as GameObject;
+				GameObject partFX = Instantiate(tm.pFX, cube.position, Quaternion.identity) as GameObject;
 				partFX.transform.parent = cube;
 				// Gen Classes
 				IDmach3 d = cube.gameObject.AddComponent("IDmach3") as IDmach3;
@@ -95,7 +95,7 @@ public class Board : MonoBehaviour {
 					cube.tag = "Yellow";
 					break;
 				}
-				cube.name = cube.tag.ToString()+pieceCnt;
+				cube.name = cube.tag+pieceCnt;
 				d.x = r;
 				d.y = c;
 				d.pos = pieceCnt;
@@ -110,7 +110,7 @@ public class Board : MonoBehaviour {
 			//loc def
 			int c = i + 2;
 			// Gen Player/Monster
-			Transform go = Instantiate (players[i].transform, new Vector3 (c, 6, 0), Quaternion.identity) as Transform;
+			Transform go = Instantiate (players[i], new Vector3 (c, 6, 0), Quaternion.identity) as Transform;
 			go.parent = transform;
 			IDmach3 selD = go.gameObject.AddComponent("IDmach3") as IDmach3;
 

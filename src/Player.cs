@@ -32,10 +32,10 @@ public class Player : MonoBehaviour {
 	void Update () {
 	}
 	public void loadPos(){
-			IDmach3 getIDControl = this.gameObject.GetComponent<IDmach3> ();
-			getIDControl.x = playerSpawnPnt.ThisX;
-			getIDControl.y = playerSpawnPnt.ThisY;
-			getIDControl.ID = playerSpawnPnt.ThisID;
+			IDmach3 playerID = this.gameObject.GetComponent<IDmach3> ();
+			playerID.x = playerSpawnPnt.ThisX;
+			playerID.y = playerSpawnPnt.ThisY;
+			playerID.ID = playerSpawnPnt.ThisID;
 	}
 	/// <summary>
 	/// Finds the highest matched pos, then flags the block 6 ahead (if under 36) or 1 ahead as a

@@ -35,7 +35,7 @@ public class blockMoveStC : MonoBehaviour
         // mCMcnt only grows, so the scan adds pieces until six are stored and then stops for good,
         // even when a seventh piece, such as a refill above the board, shares the column.
         if (mCMcnt < 6) {
-            IDmach3[]gamePieces = FindObjectsOfType<IDmach3>() as IDmach3[];
+            IDmach3[] gamePieces = FindObjectsOfType<IDmach3>();
             for (int p = 0; p < gamePieces.Length && mCMcnt < 6; p++) {
                 if (gamePieces[p].x == GetComponentInChildren<IDmach3>().x && gamePieces[p].tag !="Player" && gamePieces[p].tag !="Monster") {
                     myColumnMates[mCMcnt] = gamePieces[p];

@@ -61,11 +61,11 @@ public class proxCheck : MonoBehaviour {
         for (int i = 0; i < matchesSel.Length; i++) {
             // Every piece is searched once for each index, so the cost is matchCnt times the piece
             // count per frame.
-            IDmach3[] gameP = FindObjectsOfType<IDmach3>() as IDmach3[];
-            foreach (IDmach3 swp in gameP)
+            IDmach3[] gamePieces = FindObjectsOfType<IDmach3>();
+            foreach (IDmach3 piece in gamePieces)
             {
-                if (swp.matched && swp.matchIdex == i){
-                    matchesSel[i] = swp; 
+                if (piece.matched && piece.matchIdex == i){
+                    matchesSel[i] = piece; 
                 }
             }
         }

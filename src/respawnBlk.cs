@@ -43,10 +43,10 @@ public class respawnBlk : MonoBehaviour {
             // into board.blocks.
             int rand = Random.Range(0, board.blocks.Length);
             // Spawned 7 units above this slot, with blockMove left to bring it down.
-            Transform newGamePiece = (Transform)Instantiate(board.blocks[rand].transform, new Vector3(this.transform.position.x, this.transform.position.y + 7, this.transform.position.z), Quaternion.identity);
-            newGamePiece.transform.parent = board.transform;
-            GameObject newFX = (GameObject)Instantiate(tm.pFX, new Vector3(newGamePiece.transform.position.x, newGamePiece.transform.position.y, newGamePiece.transform.position.z), Quaternion.identity);
-            newFX.transform.parent = newGamePiece.transform;
+            Transform newGamePiece = (Transform)Instantiate(board.blocks[rand], new Vector3(this.transform.position.x, this.transform.position.y + 7, this.transform.position.z), Quaternion.identity);
+            newGamePiece.parent = board.transform;
+            GameObject newFX = (GameObject)Instantiate(tm.pFX, newGamePiece.position, Quaternion.identity);
+            newFX.transform.parent = newGamePiece;
             IDmach3 idScript = newGamePiece.gameObject.AddComponent<IDmach3>();
             Block block = newGamePiece.gameObject.AddComponent<Block>();
             blockMove movScript = newGamePiece.gameObject.AddComponent<blockMove>();
@@ -81,7 +81,7 @@ public class respawnBlk : MonoBehaviour {
                     break;
             }
             // Name joins the tag and slot position, for example Green12.
-            newGamePiece.name = newGamePiece.tag.ToString() + ThisPos;
+            newGamePiece.name = newGamePiece.tag + ThisPos;
             // The slot's grid coordinates go to the new piece so lookForChild finds it next frame,
             // even while it is still falling.
             idScript.x = ThisX ;
@@ -97,15 +97,15 @@ public class respawnBlk : MonoBehaviour {
      
     public void lookForChild()
     {
-        IDmach3[] gameP = FindObjectsOfType<IDmach3>() as IDmach3[];
-        foreach (IDmach3 swp in gameP)
+        IDmach3[] gamePieces = FindObjectsOfType<IDmach3>();
+        foreach (IDmach3 piece in gamePieces)
         {
             // A piece counts as this slot's child only if its stored x and y match exactly; Player
             // and Monster are left out by tag.
-            if (swp.tag != "Player" && swp.tag != "Monster" && swp.x == ThisX && swp.y ==ThisY)
+            if (piece.tag != "Player" && piece.tag != "Monster" && piece.x == ThisX && piece.y ==ThisY)
             { // we have a child!
-                child = swp;
-                swp.pos = ThisPos;
+                child = piece;
+                piece.pos = ThisPos;
             }
         }
         misMatchedChild();
@@ -114,7 +114,7 @@ public class respawnBlk : MonoBehaviour {
     public void rechild()
     {
         if (child == null){
-            Debug.Log("needsChild" + this.name.ToString());
+            Debug.Log("needsChild" + this.name);
             needsFilled = true;
         }
     }
