@@ -71,7 +71,7 @@ public class Board : MonoBehaviour {
 				GameObject partFX = Instantiate(tm.pFX, cube.position, Quaternion.identity) as GameObject;
 				partFX.transform.parent = cube;
 				// Gen Classes
-				IDmach3 d = cube.gameObject.AddComponent("IDmach3") as IDmach3;
+				IDmach3 cubeID = cube.gameObject.AddComponent("IDmach3") as IDmach3;
 				Block cubeBlocks = cube.gameObject.AddComponent("Block") as Block;
 				pulserMach3 pMach = cube.gameObject.AddComponent("pulserMach3") as pulserMach3;
 				pMach.xR = .001f;
@@ -80,8 +80,8 @@ public class Board : MonoBehaviour {
 				pMach.pulseLimit = 5;
 				pMach.pulseTurn = 2.5f;
 				pMach.enabled = false;
-				d.ID = rBlocks;
-				switch (d.ID) {
+				cubeID.ID = rBlocks;
+				switch (cubeID.ID) {
 					case 0:
 					cube.tag = "Blue";
 					break;
@@ -96,9 +96,9 @@ public class Board : MonoBehaviour {
 					break;
 				}
 				cube.name = cube.tag+pieceCnt;
-				d.x = r;
-				d.y = c;
-				d.pos = pieceCnt;
+				cubeID.x = r;
+				cubeID.y = c;
+				cubeID.pos = pieceCnt;
 				// The next index comes from counting live Block components, not from incrementing.
 				pieceCnt = FindObjectsOfType(typeof(Block)).Length;
 			}

@@ -423,7 +423,7 @@ public class Match3Old : MonoBehaviour
 	{
 		// Find the types
 		
-		BlockOld tempBlockId = blocksSelected[0]; // Grab the type
+		BlockOld firstBlock = blocksSelected[0]; // Grab the type
 		
 		PlayerOld playerVar = playersSelected[0]; // Grab player 1
 		PlayerOld playerVar2 = playersSelected[1]; // Grab player 2
@@ -436,23 +436,23 @@ public class Match3Old : MonoBehaviour
 			turnTest = 0;
 		}
 		
-		if(tempBlockId.ID == 0) // Sheid
+		if(firstBlock.ID == 0) // Sheid
 		{
 			// Sheild length
 			playerVar.Defense = playerVar.Defense + blocksSelected.Count;
 		}
-		else if(tempBlockId.ID == 1) // Health
+		else if(firstBlock.ID == 1) // Health
 		{
 			// Restore Health
 			playerVar.Health = playerVar.Health + blocksSelected.Count;
 		}
-		else if(tempBlockId.ID == 2) // Attack
+		else if(firstBlock.ID == 2) // Attack
 		{
 			// Remove oppenents Health
 			playerVar2.Health = playerVar2.Health - (((playerVar.Attack / (playerVar2.Defense == 0 ? 1 : playerVar2.Defense)) + blocksSelected.Count) * 2);
 			playerVar2.Defense = playerVar2.Defense - blocksSelected.Count;
 		}
-		else if(tempBlockId.ID == 3) // Coins
+		else if(firstBlock.ID == 3) // Coins
 		{
 			playerVar.Coins = playerVar.Coins + blocksSelected.Count;
 		}

@@ -49,7 +49,7 @@ public class gameGUI : MonoBehaviour {
 				GUI.DrawTexture ( new Rect(0,0, screenWidth , screenHeight ), battleBG, ScaleMode.StretchToFill, true, 0.0f );
 			{
 				GUI.Label( new Rect(screenWidth *0.8f, screenHeight * 0.8f, 50, 50), 
-					(pc.battleTimer).ToString());	
+					pc.battleTimer.ToString());	
 			}
 		}
 		

@@ -44,7 +44,7 @@ public class gameTimer : MonoBehaviour {
 		
 		if (pc.battleNow == false)
 		{
-			gameTimeInt = ((int)gameTime);
+			gameTimeInt = (int)gameTime;
 			
 			if (gameTime >= timeLimit)
 			{
